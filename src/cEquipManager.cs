@@ -117,8 +117,8 @@ public class cEquipManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The end menu opens only when the count equals iItemMax and that value is 20.
-        if (eatCount == cLevelManager.passType.iItemMax && eatCount == 20)
+        // The end menu opens when the stage's item total has been eaten.
+        if (eatCount == cLevelManager.passType.iItemMax)
         {
             backMenu.SetActive(true);
 			showScroe();

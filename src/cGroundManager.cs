@@ -140,9 +140,8 @@ public class cGroundManager : MonoBehaviour
                             break;
                         case 2:
                         case 5 :
-                        // Column {2,5,8} is left unassigned for phase 1 and keeps whatever x it
-                        // had before.
                         case 8 :
+                            v3[i].x = (iX) * iUnit;
                             break;
                         case 0:
                         case 3 :

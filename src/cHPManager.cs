@@ -24,7 +24,7 @@ public class cHPmanager : MonoBehaviour
     }
     void Start()
     {
-
+        trueStart();
     }
 	void trueStart()
 	{

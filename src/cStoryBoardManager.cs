@@ -82,6 +82,8 @@ public class cStoryBoardManager : MonoBehaviour
         {
             return;
         }
+
+        chageTex();
     }
 
     public void addTex()

@@ -26,7 +26,7 @@ namespace UnityEngine
             public int frame;
         }
 
-        const double epsilon = 1e-6;
+        const double epsilon = 1e-3;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<Tuple<Type, string>, MethodInfo> methods = new Dictionary<Tuple<Type, string>, MethodInfo>();
         static readonly List<Routine> routines = new List<Routine>();

@@ -161,13 +161,16 @@ public static class Program
                 case "":
                     break;
                 case "click":
-                    Send(rest, go => { go.SendMessage("OnPress", false); go.SendMessage("OnClick"); });
+                    GameObject button = Lookup(rest, false);
+                    button.SendMessage("OnPress", false);
+                    button.SendMessage("OnClick");
                     break;
                 case "press":
-                    Send(rest, go => go.SendMessage("OnPress", true));
+                    Lookup(rest, false).SendMessage("OnPress", true);
                     break;
                 case "touch":
-                    Send(rest, go => GameObject.Find("RM").SendMessage("OnTriggerEnter", go.GetComponent<Collider>()));
+                    Collider other = Lookup(rest, false).GetComponent<Collider>();
+                    Lookup("RM", false).SendMessage("OnTriggerEnter", other);
                     break;
                 case "key":
                     Engine.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), rest));
@@ -181,7 +184,7 @@ public static class Program
                 case "move":
                 case "turn":
                     Vector3 v3 = new Vector3(float.Parse(words[n - 3]), float.Parse(words[n - 2]), float.Parse(words[n - 1]));
-                    Transform t = Lookup(string.Join(" ", words.Take(n - 3))).transform;
+                    Transform t = Lookup(string.Join(" ", words.Take(n - 3)), true).transform;
                     if (command == "move")
                     {
                         t.localPosition = v3;
@@ -196,7 +199,7 @@ public static class Program
                     Screen.height = int.Parse(words[1]);
                     break;
                 case "show":
-                    Show(Lookup(rest));
+                    Show(Lookup(rest, true));
                     break;
                 default:
                     Console.WriteLine("unknown command " + command);
@@ -209,24 +212,17 @@ public static class Program
         }
     }
 
-    static GameObject Lookup(string path)
+    /// <summary>
+    /// Finds an object as GameObject.Find does; show, move and turn see inactive ones too.
+    /// </summary>
+    static GameObject Lookup(string path, bool includeInactive)
     {
-        GameObject go = Engine.Find(path, true);
+        GameObject go = Engine.Find(path, includeInactive);
         if (go == null)
         {
             throw new ArgumentException("no object " + path);
         }
         return go;
-    }
-
-    static void Send(string path, Action<GameObject> send)
-    {
-        GameObject go = GameObject.Find(path);
-        if (go == null)
-        {
-            throw new ArgumentException("no object " + path);
-        }
-        send(go);
     }
 
     static void Show(GameObject go)

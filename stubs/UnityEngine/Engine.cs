@@ -113,7 +113,6 @@ namespace UnityEngine
         {
             frameCount++;
             now += Time.deltaTime;
-            Input.down.Clear();
             Input.down.UnionWith(keys);
             keys.Clear();
 

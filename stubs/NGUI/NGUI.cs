@@ -52,7 +52,7 @@ public class TweenPosition : MonoBehaviour
     public void Reset()
     {
         mFactor = 0f;
-        transform.localPosition = Vector3.Lerp(from, to, mFactor);
+        transform.localPosition = from;
     }
 
     void Update()

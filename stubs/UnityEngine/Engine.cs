@@ -147,7 +147,7 @@ namespace UnityEngine
                 }
             }
 
-            foreach (Object obj in doomed.ToList())
+            foreach (Object obj in doomed)
             {
                 GameObject go = obj as GameObject;
                 if (go != null && go.inScene)
@@ -244,7 +244,7 @@ namespace UnityEngine
             }
         }
 
-        internal static void Awake(MonoBehaviour mb)
+        static void Awake(MonoBehaviour mb)
         {
             if (!mb.awoken)
             {

@@ -82,10 +82,9 @@ namespace UnityEngine
         {
             component.gameObject = this;
             components.Add(component);
-            MonoBehaviour mb = component as MonoBehaviour;
-            if (mb != null && Engine.suspend == 0 && inScene && activeInHierarchy)
+            if (component is MonoBehaviour)
             {
-                Engine.Awake(mb);
+                Engine.Wake(this);
             }
         }
 

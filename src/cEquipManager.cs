@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class cEquipManager : MonoBehaviour 
 {
-    static public List<GameObject> m_PrefabEquip = new List<GameObject>();
+    public List<GameObject> m_PrefabEquip = new List<GameObject>();
     private int eatCount;
     private int score_eat;
     public const int m_iRadius = 0;
@@ -26,7 +26,7 @@ public class cEquipManager : MonoBehaviour
 			return;
 		}
 
-        Vector3 v3Ply = m_goPlayer.transform.localScale;
+        Vector3 v3Ply = m_goPlayer.transform.localPosition;
 
         m_goFather = GameObject.Find("father").transform;
         if (null == m_goFather)

@@ -57,6 +57,7 @@ public class cScoremanager : MonoBehaviour {
 		m_ibA 		= ob;
 		m_iEnA  	= en;
 		m_acitive 	= true;
+		m_ElupDown	= 0;
 
 		// Reset rewinds the tween before playing forward, so a repeated call slides the panel in
 		// again.

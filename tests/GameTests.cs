@@ -299,7 +299,16 @@ public class GameTests
         Play(stage);
         Assert.Equal(total, Items());
         Assert.Equal(total, Enumerable.Range(0, types).Sum(type => Items("item" + type)));
-        Assert.All(Find("father").transform.children, t => Assert.True(Math.Abs(t.localPosition.x - 1) <= radius && Math.Abs(t.localPosition.z - 1) <= radius));
+        Assert.All(Find("father").transform.children, t => Assert.True(Math.Abs(t.localPosition.x) <= radius && Math.Abs(t.localPosition.z) <= radius));
+    }
+
+    [Fact]
+    public void ItemsSpawnAroundThePlayersPosition()
+    {
+        Play(0);
+        Run("move RM 1000 3 -1000");
+        Get<cEquipManager>("Spawner").init();
+        Assert.Equal(20, Find("father").transform.children.Count(t => Math.Abs(t.localPosition.x - 1000) <= 20 && t.localPosition.y == -2 && Math.Abs(t.localPosition.z + 1000) <= 20));
     }
 
     [Fact]

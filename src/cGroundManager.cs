@@ -8,14 +8,14 @@ public class cGroundManager : MonoBehaviour
 
     Vector3[] m_lastV3;
 
-    int m_iMultX = -1;
-    int m_iMultZ = -1;
+    int m_iLastPhaseX = -1;
+    int m_iLastPhaseZ = -1;
 
     // Use this for initialization
     void Start()
     {
         // Position 0,0 lays out the starting 3x3 grid around the origin.
-        Vector3[] v3Pos = tmp_H(0f, 0f);
+        Vector3[] v3Pos = getTilePos(0f, 0f);
         if (v3Pos == null)
         {
             return;
@@ -32,7 +32,7 @@ public class cGroundManager : MonoBehaviour
     void Update()
     {
         // 控制地板移動
-        Vector3[] v3Pos = tmp_H(transform.localPosition.x, transform.localPosition.z);
+        Vector3[] v3Pos = getTilePos(transform.localPosition.x, transform.localPosition.z);
 
         if (v3Pos == null)
         {
@@ -45,7 +45,7 @@ public class cGroundManager : MonoBehaviour
         }
     }
 
-	public Vector3[] tmp_H(float _fposX, float _fposZ)
+	public Vector3[] getTilePos(float _fposX, float _fposZ)
 	{
 		// The array from the last call is reused, so an axis whose phase is unchanged keeps its
 		// old values.
@@ -60,26 +60,25 @@ public class cGroundManager : MonoBehaviour
 		int iZ = ((int)_fposZ / iUnit);
 		int iX = ((int)_fposX / iUnit);
 
-		// The z cell picks the z phase and the x cell picks the x phase, despite the names.
-		int iMataX = iZ % 3; // iMataX 可能為負數
-		int iMataZ = iX % 3;
+		int iPhaseZ = iZ % 3; // iPhaseZ 可能為負數
+		int iPhaseX = iX % 3;
 
 		// C# % can give a negative result; adding 3 and taking % 3 again keeps it in 0..2, for
 		// example -1 becomes 2.
-		iMataX = ((iMataX % 3) + 3) % 3; // 此行是用來將負數改成正數
-		iMataZ = ((iMataZ % 3) + 3) % 3;
+		iPhaseZ = ((iPhaseZ % 3) + 3) % 3; // 此行是用來將負數改成正數
+		iPhaseX = ((iPhaseX % 3) + 3) % 3;
 
         // x 軸
-        if (iMataZ == m_iMultX)
+        if (iPhaseX == m_iLastPhaseX)
         {
             
         }
         else
         {
-            m_iMultX = iMataZ;
+            m_iLastPhaseX = iPhaseX;
             // Columns {0,3,6}, {1,4,7} and {2,5,8} rotate through the offsets -1, 0 and +1 cells
             // as the phase steps.
-            if (iMataZ == 2)
+            if (iPhaseX == 2)
             {
                 for (int i = 0; i < 9; i++)
                 {
@@ -103,7 +102,7 @@ public class cGroundManager : MonoBehaviour
                     }
                 }
             }
-			else if (iMataZ == 0 )
+			else if (iPhaseX == 0 )
             {
                 for (int i = 0; i < 9; i++)
                 {
@@ -127,7 +126,7 @@ public class cGroundManager : MonoBehaviour
                     }
                 }
             }
-            else if (iMataZ == 1 )
+            else if (iPhaseX == 1 )
             {
                 for (int i = 0; i < 9; i++)
                 {
@@ -154,14 +153,14 @@ public class cGroundManager : MonoBehaviour
         }
 
         // z 軸控制
-        if (iMataX == m_iMultZ)
+        if (iPhaseZ == m_iLastPhaseZ)
         {
 
         }
         else
         {
-            m_iMultZ = iMataX;
-            if (iMataX == 1 )
+            m_iLastPhaseZ = iPhaseZ;
+            if (iPhaseZ == 1 )
             {
                 for (int i = 0; i < 9; i++)
                 {
@@ -186,7 +185,7 @@ public class cGroundManager : MonoBehaviour
                     }
                 }
             }
-            if (iMataX == 0)
+            if (iPhaseZ == 0)
             {
                 for (int i = 0; i < 9; i++)
                 {
@@ -211,7 +210,7 @@ public class cGroundManager : MonoBehaviour
                     
                 }
             }
-            if (iMataX == 2)
+            if (iPhaseZ == 2)
             {
                 for (int i = 0; i < 9; i++)
                 {

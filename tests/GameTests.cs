@@ -236,7 +236,7 @@ public class GameTests
         float[,] walk = { { 150, 150 }, { 300, 300 }, { 450, 450 }, { 600, 600 }, { 1350, -900 }, { -160, -310 } };
         for (int i = 0; i < walk.GetLength(0); i++)
         {
-            AssertAround(ground.tmp_H(walk[i, 0], walk[i, 1]), walk[i, 0], walk[i, 1]);
+            AssertAround(ground.getTilePos(walk[i, 0], walk[i, 1]), walk[i, 0], walk[i, 1]);
         }
     }
 

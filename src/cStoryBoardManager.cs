@@ -135,11 +135,11 @@ public class cStoryBoardManager : MonoBehaviour
         return isPlayInFinish;
     }
 
-    private void SetStoryData(int dataBase)
+    private void SetStoryData(int stage)
     {
         m_StoryBase = new cStoryBase();
 
-        switch (dataBase)
+        switch (stage)
         {
             case 0:
                 // Stage pages are laid out back to back: 5, 4, 3 and 2 pages, starting at offsets

@@ -97,8 +97,7 @@ public class tmpPlayer : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        string strTag = other.tag;
-        Debug.LogWarning(strTag);
+        Debug.LogWarning(other.tag);
 
         if (other.tag == "item0")
         {
